@@ -37,7 +37,7 @@ public class AnimationScript : MonoBehaviour
 
     public void startAnimation()
     {
-        
+        StartCoroutine(startOtherAnimations());
     }
 
 

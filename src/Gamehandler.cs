@@ -202,6 +202,16 @@ public class Gamehandler : MonoBehaviour {
 		} else if (!hit)
 			frameCounter++;
 		
+		if (startTimer) {
+			currentLevelTime -= Time.deltaTime;
+			if (currentLevelTime <= 0) {
+				// Out of time: the level fails as with no respawn clicked.
+				startTimer = false;
+				gameFailed = true;
+				respawnClicked = false;
+				levelFailHandler ();
+			}
+		}
 	}
 
 	string ToMinuteSeconds (float time)
@@ -305,6 +315,7 @@ public class Gamehandler : MonoBehaviour {
 	public void levelCompleteCameraHandler ()
 	{
 		startTimer = false;
+		levelCompleteTime.text = ToMinuteSeconds (currentLevelTime);
 		rccCamera.SetActive (false);
 		//Level is complete -> let's show them the final look now
 		dummyCamera [selectedCar].GetComponent<Camera> ().enabled = true;
@@ -332,11 +343,10 @@ public class Gamehandler : MonoBehaviour {
 			starsCount = 1;
 		}
 
-		// This is string concatenation from left to right, so level 3 uses key stars + "31".
-		// Anything reading these keys must build them the same way. Only a better star count
-		// overwrites the stored one.
-		if (PlayerPrefs.GetInt (MyPlayerPrefs.stars + current_level + 1, 0) < starsCount)
-			PlayerPrefs.SetInt (MyPlayerPrefs.stars + current_level + 1, starsCount);
+		// The key is stars + the level number, so level index 3 uses "Stars4". Only a better star
+		// count overwrites the stored one.
+		if (PlayerPrefs.GetInt (MyPlayerPrefs.stars + (current_level + 1), 0) < starsCount)
+			PlayerPrefs.SetInt (MyPlayerPrefs.stars + (current_level + 1), starsCount);
 		PlayerPrefs.SetInt (MyPlayerPrefs.coins, PlayerPrefs.GetInt (MyPlayerPrefs.coins, 0) + coinsEarned);
 		StartCoroutine (levelCompleteDialogueshow ());
 	}
@@ -693,6 +703,7 @@ public class Gamehandler : MonoBehaviour {
 		hideControls ();
 		PauseDialogue.GetComponent<Animation> ().PlayQueued ("gameOverAnim");
 		PauseDialogue.SetActive (true);
+		Time.timeScale = 0.00001f;
 		if (!ConsoliPELDERIXUtills.areAdsRemoved ()) {
 			// show Interstitial ads by Consoli
 			ConsoliPELDERIXUtills.showAd (3);

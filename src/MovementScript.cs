@@ -27,10 +27,33 @@ public class MovementScript : MonoBehaviour
 
     public void MoveToRight()
     {
+        // A group in a spare slot is inactive, and an inactive object starts no coroutine.
+        gameObject.SetActive(true);
+        if (cardProperty[0].leftCard)
+            leftCo = StartCoroutine(left());
+        else if (cardProperty[0].middleCard)
+            middleCo = StartCoroutine(middle());
+        else if (cardProperty[0].rightCard)
+            rightCo = StartCoroutine(right());
+        else if (cardProperty[0].spareRightCard)
+            spareRightCo = StartCoroutine(spareRight());
+        else if (cardProperty[0].spareLeftCard)
+            spareLeftCo = StartCoroutine(spareLeft());
     }
 
     public void MoveToLeft()
     {
+        gameObject.SetActive(true);
+        if (cardProperty[0].middleCard)
+            middleCo = StartCoroutine(spareLeft2());
+        else if (cardProperty[0].leftCard)
+            leftCo = StartCoroutine(spareRight2());
+        else if (cardProperty[0].spareLeftCard)
+            spareLeftCo = StartCoroutine(right2());
+        else if (cardProperty[0].spareRightCard)
+            spareRightCo = StartCoroutine(middle2());
+        else if (cardProperty[0].rightCard)
+            rightCo = StartCoroutine(left2());
     }
 
 

@@ -43,8 +43,7 @@ public class engineSoundManager : MonoBehaviour
         }
         else
         {
-            // The underflow test uses increasingSpeed while the step uses decreasingSpeed.
-            if ((engineSounds[gameHandlerScript.selectedCar].volume - increasingSpeed) < 0)
+            if ((engineSounds[gameHandlerScript.selectedCar].volume - decreasingSpeed) < 0)
             {
                 engineSounds[gameHandlerScript.selectedCar].volume = 0;
             }

@@ -27,8 +27,9 @@ public class levelSelection : MonoBehaviour, IGSSInAppPurchases
         counter = 0;
         unlockLevels();
         index = 0;
-        // 24 is the value the purchase saves, so at that value the unlock-all button is hidden.
-        if (PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked, 0) == 24)
+        // The purchase saves 24 and finishing the last level saves 25; from 24 on every level is
+        // open, so the unlock-all button is hidden.
+        if (PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked, 0) >= 24)
         {
             UnlockAllButton.SetActive(false);
         }
@@ -99,8 +100,8 @@ public class levelSelection : MonoBehaviour, IGSSInAppPurchases
 
     public void nextButtonPressed()
     {
-        // index can reach 5 here, so pages must hold at least 6 entries or this throws.
-        if (index < 5)
+        // Index 4 is the last page.
+        if (index < 4)
         {
             pages[index].SetActive(false);
             index += 1;
@@ -148,6 +149,12 @@ public class levelSelection : MonoBehaviour, IGSSInAppPurchases
     {
         PlayerPrefs.SetInt(MyPlayerPrefs.levelsUnlocked, 24);
         unlockLevels();
+    }
+
+    public void levelButtonPressed(int level)
+    {
+        MyGameConstants.currentLevel = level;
+        Application.LoadLevel("GamePlay");
     }
 
     public void backButtonHandler()
