@@ -105,9 +105,12 @@ public class GamePlayTests : Play
     }
 
     [Fact]
-    public void J12_TheLevelFailsWhenTheAllowedTimeRunsOut()
+    public void J12_TheLevelFailsWhenTheAllowedTimeRunsOutEvenAfterARepair()
     {
         StartLevel(1);
+        Hit("Wall");
+        Wait(1.6f);
+        Game.respawnAtHitPosition();
         Wait(71);
         Assert.False(Active("LevelFailDialogue"));
         Wait(1.5f);
@@ -330,6 +333,12 @@ public class GamePlayTests : Play
             lowest = Math.Min(lowest, engine.volume);
         }
         Assert.Equal(0f, lowest);
+        Assert.Equal(0f, engine.volume);
+
+        manager.gasPressed();
+        Wait(2 / 60f);
+        manager.brakePressed();
+        Wait(1 / 60f);
         Assert.Equal(0f, engine.volume);
     }
 
