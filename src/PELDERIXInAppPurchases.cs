@@ -81,6 +81,9 @@ public class PELDERIXInAppPurchases : MonoBehaviour, IStoreAssets {
     ///  Setup Soomla
     /// </summary>
 	private void Start() {
+        // A duplicate is destroyed only at the end of its frame; only the kept instance sets up.
+        if (instance != this)
+            return;
         StoreEvents.OnMarketPurchase += PurchaseSuccessful;
         StoreEvents.OnMarketPurchaseCancelled += PurchaseCanceled;
         StoreEvents.OnMarketPurchaseDeferred += PurchaseDeffered;

@@ -7,6 +7,7 @@ using UnityEngine;
 public class collisionWithTraffic : MonoBehaviour
 {
     public bool collision;
+    int touching;
 	// Use this for initialization
 	void Start ()
     {
@@ -25,6 +26,7 @@ public class collisionWithTraffic : MonoBehaviour
         if (other.gameObject.tag == "ET_AI")
         {
             other.gameObject.GetComponent<Rigidbody>().isKinematic = true;
+            touching++;
             collision = true;
         }
 
@@ -35,7 +37,8 @@ public class collisionWithTraffic : MonoBehaviour
         if (other.gameObject.tag == "ET_AI")
         {
             other.gameObject.GetComponent<Rigidbody>().isKinematic = false;
-            collision = false;
+            touching--;
+            collision = touching > 0;
         }
     }
 }

@@ -16,9 +16,10 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
+        // As in the engine, the object goes at the end of the frame, after its Start and Update.
         public static void Destroy(Object obj)
         {
-            Host.Remove((GameObject)obj);
+            Host.destroying.Add((GameObject)obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -459,6 +460,7 @@ namespace UnityEngine
         internal static string pending;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<GameObject> destroying = new List<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string method, double due)> invokes = new List<(MonoBehaviour, string, double)>();
         internal static double clock;
         internal static int frame;
@@ -517,6 +519,8 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.Where(c => c.frame < frame && c.until <= clock).ToList())
                 if (coroutines.Contains(c))
                     Step(c);
+            destroying.ForEach(Remove);
+            destroying.Clear();
         }
 
         static List<MonoBehaviour> Scripts() => objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
