@@ -650,7 +650,7 @@ public class Gamehandler : MonoBehaviour {
 	public void showObjectiveDialogue ()
 	{
 		gpSound.Play ();
-		txt.GetComponent<Text> ().text = "Collect all the check points and reach the parking destination with safety";
+		txt.text = "Collect all the check points and reach the parking destination with safety";
 		ObjectiveDialogue.SetActive (true);
 		// The near-zero timeScale holds gameplay until okButtonClicked or playButtonClicked
 		// restores 1.
@@ -660,7 +660,7 @@ public class Gamehandler : MonoBehaviour {
 	public void showTutorialDialogue ()
 	{
 		gpSound.Play ();
-		txt2.GetComponent<Text> ().text = "Collect all check points and reach the parking destination with safety";
+		txt2.text = "Collect all check points and reach the parking destination with safety";
 
 		Time.timeScale = 0.00001f;
 	}
@@ -721,11 +721,11 @@ public class Gamehandler : MonoBehaviour {
 	IEnumerator afterResume ()
 	{
 		for (int i = 0; i < 3; i++) {
-			afterpausetext [i].GetComponent<Text> ().enabled = true;
+			afterpausetext [i].enabled = true;
 			// Each countdown text stays enabled for at least one frame. Time resumes only after
 			// the whole sequence.
 			yield return new WaitForSeconds (0.00001f);
-			afterpausetext [i].GetComponent<Text> ().enabled = false;
+			afterpausetext [i].enabled = false;
 		}
 		afterResumeSheet.SetActive (false);
 		showControls ();
