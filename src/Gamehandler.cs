@@ -197,7 +197,7 @@ public class Gamehandler : MonoBehaviour {
 		// returns to a pose from before the crash.
 		if (frameCounter == 75 && !hit) {
 			frameCounter = 0;
-			oldPosition = new Vector3 (availableCars [selectedCar].transform.position.x, availableCars [selectedCar].transform.position.y, availableCars [selectedCar].transform.position.z);
+			oldPosition = availableCars [selectedCar].transform.position;
 			oldrotation = availableCars [selectedCar].transform.rotation;
 		} else if (!hit)
 			frameCounter++;
@@ -285,8 +285,8 @@ public class Gamehandler : MonoBehaviour {
 				}
 				practiceLevels [i].SetActive (true);
 				obj = practiceLevels [i].transform.GetChild (0);
-				directions = new Vector3 (obj.transform.position.x, obj.transform.position.y, obj.transform.position.z);
-				oldPosition = new Vector3 (obj.transform.position.x, obj.transform.position.y, obj.transform.position.z);
+				directions = obj.position;
+				oldPosition = obj.position;
 				oldrotation = obj.rotation;
 				rotation = obj.rotation;
 				availableCars [selectedCar].transform.position = directions;
@@ -323,7 +323,7 @@ public class Gamehandler : MonoBehaviour {
 		// dummyCarBodies, dummyCamera and cameraRotationHandler must follow the same order as
 		// availableCars.
 		obj = practiceLevels [current_level].transform.GetChild (1).GetChild (0).GetChild (selectedCar);
-		directions = new Vector3 (obj.transform.position.x, obj.transform.position.y, obj.transform.position.z);
+		directions = obj.position;
 		rotation = obj.rotation;
 		dummyCarBodies [selectedCar].transform.position = directions;
 		dummyCarBodies [selectedCar].transform.rotation = rotation;
@@ -609,10 +609,10 @@ public class Gamehandler : MonoBehaviour {
 		// respawnCheckerThirdTime is false, or completes the level.
 		if (!respawnChecker) {
 			respawnChecker = true;
-			practiceLevels [current_level].transform.GetChild (2).GetChild (0).transform.position = new Vector3 (practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).transform.position.x, practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).transform.position.y, practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).transform.position.z);
+			practiceLevels [current_level].transform.GetChild (2).GetChild (0).position = practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).position;
 			practiceLevels [current_level].transform.GetChild (2).GetChild (1).gameObject.SetActive (false);
 			practiceLevels [current_level].transform.GetChild (2).GetChild (2).gameObject.SetActive (true);
-			practiceLevels [current_level].transform.GetChild (2).GetChild (0).transform.rotation = practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).transform.rotation;
+			practiceLevels [current_level].transform.GetChild (2).GetChild (0).rotation = practiceLevels [current_level].transform.GetChild (2).GetChild (2).GetChild (0).rotation;
 			availableCars [selectedCar].GetComponent<Rigidbody> ().isKinematic = false;
 		} else if (!respawnCheckerThirdTime) {
 
@@ -634,10 +634,10 @@ public class Gamehandler : MonoBehaviour {
 		if (!respawnChecker) {
 			respawnChecker = true;
 			respawnCheckerThirdTime = true;
-			practiceLevels [current_level].transform.GetChild (2).GetChild (0).transform.position = new Vector3 (practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).transform.position.x, practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).transform.position.y, practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).transform.position.z);
+			practiceLevels [current_level].transform.GetChild (2).GetChild (0).position = practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).position;
 			practiceLevels [current_level].transform.GetChild (2).GetChild (2).gameObject.SetActive (false);
 			practiceLevels [current_level].transform.GetChild (2).GetChild (3).gameObject.SetActive (true);
-			practiceLevels [current_level].transform.GetChild (2).GetChild (0).transform.rotation = practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).transform.rotation;
+			practiceLevels [current_level].transform.GetChild (2).GetChild (0).rotation = practiceLevels [current_level].transform.GetChild (2).GetChild (3).GetChild (0).rotation;
 			availableCars [selectedCar].GetComponent<Rigidbody> ().isKinematic = false;
 		}
 	}

@@ -63,8 +63,8 @@ public class MovementScript : MonoBehaviour
         // The one-second wait matches the button lockout in StopTweens, so no second move can
         // begin while this one is still running.
         yield return new WaitForSeconds(1f);
-        gameObject.transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector3(-250f, -36, 0);
-        gameObject.transform.GetChild(1).GetComponent<RectTransform>().transform.localPosition = new Vector3(-250, -36, 0);
+        gameObject.transform.GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(-250f, -36, 0);
+        gameObject.transform.GetChild(1).GetComponent<RectTransform>().localPosition = new Vector3(-250, -36, 0);
         // The parent is reset to the origin after the children are placed, so any offset the
         // parent picked up during the move is dropped.
         gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
@@ -84,8 +84,8 @@ public class MovementScript : MonoBehaviour
         cardProperty[0].spareLeftCard = true;
         cardProperty[1].leftCard = false;
         cardProperty[1].spareLeftCard = true;
-        gameObject.transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector3(-400f, -36, 0);
-        gameObject.transform.GetChild(1).GetComponent<RectTransform>().transform.localPosition = new Vector3(-400, -36, 0);
+        gameObject.transform.GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(-400f, -36, 0);
+        gameObject.transform.GetChild(1).GetComponent<RectTransform>().localPosition = new Vector3(-400, -36, 0);
         gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
     }
     IEnumerator right2()
@@ -96,8 +96,8 @@ public class MovementScript : MonoBehaviour
         gameObject.SetActive(false);
         gameObject.transform.GetChild(0).gameObject.GetComponent<Image>().gameObject.SetActive(true);
         gameObject.transform.GetChild(1).gameObject.GetComponent<Image>().gameObject.SetActive(true);
-        gameObject.transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector3(380, -36, 0);
-        gameObject.transform.GetChild(1).GetComponent<RectTransform>().transform.localPosition = new Vector3(380, -36, 0);
+        gameObject.transform.GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(380, -36, 0);
+        gameObject.transform.GetChild(1).GetComponent<RectTransform>().localPosition = new Vector3(380, -36, 0);
         gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         cardProperty[0].spareLeftCard = false;
         cardProperty[0].spareRightCard = true;
@@ -107,8 +107,8 @@ public class MovementScript : MonoBehaviour
     IEnumerator left2()
     {
         yield return new WaitForSeconds(1f);
-        gameObject.transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector3(20, -76, 0);
-        gameObject.transform.GetChild(1).GetComponent<RectTransform>().transform.localPosition = new Vector3(20, -76, 0);
+        gameObject.transform.GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(20, -76, 0);
+        gameObject.transform.GetChild(1).GetComponent<RectTransform>().localPosition = new Vector3(20, -76, 0);
         gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         cardProperty[0].middleCard = true;
         cardProperty[0].rightCard = false;
@@ -118,8 +118,8 @@ public class MovementScript : MonoBehaviour
     IEnumerator middle2()
     {
         yield return new WaitForSeconds(1f);
-        gameObject.transform.GetChild(0).GetComponent<RectTransform>().transform.localPosition = new Vector3(280, -36, 0);
-        gameObject.transform.GetChild(1).GetComponent<RectTransform>().transform.localPosition = new Vector3(280, -36, 0);
+        gameObject.transform.GetChild(0).GetComponent<RectTransform>().localPosition = new Vector3(280, -36, 0);
+        gameObject.transform.GetChild(1).GetComponent<RectTransform>().localPosition = new Vector3(280, -36, 0);
         gameObject.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
         cardProperty[0].spareRightCard = false;
         cardProperty[0].rightCard = true;

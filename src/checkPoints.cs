@@ -33,7 +33,7 @@ public class checkPoints : MonoBehaviour
         // showParkingSpot.
         if (currentCheckpoints < checkpoints.Length)
         {
-            checkpointProp.transform.position = new Vector3(checkpoints[currentCheckpoints].transform.position.x, checkpoints[currentCheckpoints].transform.position.y, checkpoints[currentCheckpoints].transform.position.z);
+            checkpointProp.transform.position = checkpoints[currentCheckpoints].transform.position;
             checkpointProp.transform.localRotation = Quaternion.Euler(checkpoints[currentCheckpoints].transform.eulerAngles.x, checkpoints[currentCheckpoints].transform.eulerAngles.y, checkpoints[currentCheckpoints].transform.eulerAngles.z);
             checkpointProp.transform.localScale = checkpoints[currentCheckpoints].transform.localScale;
             checkpointProp.GetComponent<Animation>().PlayQueued("up");
@@ -43,7 +43,7 @@ public class checkPoints : MonoBehaviour
             if ((currentCheckpoints + 1) < checkpoints.Length)
             {
                 nextCheckpointProp.transform.localScale = checkpoints[currentCheckpoints + 1].transform.localScale;
-                nextCheckpointProp.transform.position = new Vector3(checkpoints[currentCheckpoints + 1].transform.position.x, checkpoints[currentCheckpoints + 1].transform.position.y, checkpoints[currentCheckpoints + 1].transform.position.z);
+                nextCheckpointProp.transform.position = checkpoints[currentCheckpoints + 1].transform.position;
                 nextCheckpointProp.transform.localRotation = Quaternion.Euler(checkpoints[currentCheckpoints + 1].transform.eulerAngles.x, checkpoints[currentCheckpoints + 1].transform.eulerAngles.y, checkpoints[currentCheckpoints + 1].transform.eulerAngles.z);
                 nextCheckpointProp.GetComponent<Animation>().PlayQueued("up");
             }
