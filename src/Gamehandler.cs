@@ -13,8 +13,6 @@ public class Gamehandler : MonoBehaviour {
 	public GameObject car;
 	public GameObject[] availableCars;
 	private Transform obj;
-	Vector3 directions;
-	Quaternion rotation;
 	public int selectedCar;
 
 	public CameraRotationLevelComplete[] cameraRotationHandler;
@@ -285,12 +283,10 @@ public class Gamehandler : MonoBehaviour {
 				}
 				practiceLevels [i].SetActive (true);
 				obj = practiceLevels [i].transform.GetChild (0);
-				directions = obj.position;
 				oldPosition = obj.position;
 				oldrotation = obj.rotation;
-				rotation = obj.rotation;
-				availableCars [selectedCar].transform.position = directions;
-				availableCars [selectedCar].transform.rotation = rotation;
+				availableCars [selectedCar].transform.position = obj.position;
+				availableCars [selectedCar].transform.rotation = obj.rotation;
 				availableCars [selectedCar].SetActive (true);
 				// After 5 s the objective dialogue opens and nearly stops time until OK or Play is
 				// pressed.
@@ -323,10 +319,8 @@ public class Gamehandler : MonoBehaviour {
 		// dummyCarBodies, dummyCamera and cameraRotationHandler must follow the same order as
 		// availableCars.
 		obj = practiceLevels [current_level].transform.GetChild (1).GetChild (0).GetChild (selectedCar);
-		directions = obj.position;
-		rotation = obj.rotation;
-		dummyCarBodies [selectedCar].transform.position = directions;
-		dummyCarBodies [selectedCar].transform.rotation = rotation;
+		dummyCarBodies [selectedCar].transform.position = obj.position;
+		dummyCarBodies [selectedCar].transform.rotation = obj.rotation;
 		availableCars [selectedCar].SetActive (false);
 		dummyCarBodies [selectedCar].SetActive (true);
 		practiceLevels [current_level].transform.GetChild (1).GetChild (1).gameObject.SetActive (false);
